@@ -84,6 +84,18 @@ namespace JaldeMex.SCADASystem
 			};
 		}
 
+		/// <summary>
+		///     The tree itself first, then the traversal of each included project in order.
+		/// </summary>
+		public static IEnumerable<IProjectTree> DepthFirstTraversal(this IProjectTree projectTree)
+		{
+			yield return projectTree;
+			foreach (var descendant in projectTree.Children.SelectMany(child => child.DepthFirstTraversal()))
+			{
+				yield return descendant;
+			}
+		}
+
 		#endregion
 	}
 }

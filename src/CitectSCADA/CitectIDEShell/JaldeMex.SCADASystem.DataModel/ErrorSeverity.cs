@@ -1,0 +1,10 @@
+namespace JaldeMex.SCADASystem
+{
+	/// <summary>
+	///     Severity of an <c>IError</c>.
+	/// </summary>
+	public enum ErrorSeverity
+	{
+		Info
+	}
+}
