@@ -54,7 +54,7 @@ namespace JaldeMex.SCADASystem
             foreach (var nameValuePair in nameValuePairs)
             {
                 // Calls the set to use field max lengths.
-                this[nameValuePair.Item1].Value = nameValuePair.Item2;
+                this[nameValuePair.Item1] = new Field(this.entityDefinition.GetFieldDefinition(nameValuePair.Item1), nameValuePair.Item2);
             }
         }
 
@@ -223,7 +223,7 @@ namespace JaldeMex.SCADASystem
             var entity = new Entity(this.Id, this.entityDefinition);
             foreach (var fieldDefinition in this.entityDefinition.FieldDefinitions)
             {
-                entity[fieldDefinition.FieldDefinitionRef] = this[fieldDefinition.FieldDefinitionRef];
+                entity[fieldDefinition.FieldDefinitionRef] = this[fieldDefinition.FieldDefinitionRef].Clone();
             }
 
             return entity;
