@@ -74,7 +74,7 @@ namespace JaldeMex.SCADASystem
 
         private string GetNewFileName()
         {
-            return this.folder + @"\dbf-" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss-fff") + ".log";
+            return Path.Combine(this.folder, "dbf-" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss-fff") + ".log");
         }
 
         private string FormatRecord(EntityTransaction record)
