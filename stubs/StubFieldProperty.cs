@@ -17,5 +17,14 @@ namespace JaldeMex.SCADASystem.Stubs
 		public T Value { get; set; }
 
 		#endregion
+
+		#region Methods
+
+		public object Clone()
+		{
+			return new StubFieldProperty<T>(Value);
+		}
+
+		#endregion
 	}
 }

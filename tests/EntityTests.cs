@@ -108,6 +108,10 @@ namespace JaldeMex.SCADASystem.Tests
 			field.SetFieldProperty("Units", "MW");
 			Assert.False(field.GetFieldProperty<bool>("Linked"));
 			Assert.Equal("MW", field.GetFieldProperty<string>("Units"));
+			Assert.True(clone.GetFieldProperty<bool>("Linked"));
+			Assert.Equal("kW", clone.GetFieldProperty<string>("Units"));
+			Assert.Equal("MW", field.Clone().GetFieldProperty<string>("Units"));
+			Assert.Equal("kW", new Field(comment, "Spare pump").GetFieldProperty<string>("Units"));
 		}
 
 		[Fact]

@@ -53,7 +53,7 @@ namespace JaldeMex.SCADASystem
                 else
                 {
                     this.properties[fieldDefinition.FieldPropertyDefinitions[i].PropertyName] =
-                        fieldDefinition.FieldPropertyDefinitions[i].DefaultFieldProperty;
+                        (IFieldProperty)fieldDefinition.FieldPropertyDefinitions[i].DefaultFieldProperty.Clone();
                 }
             }
 
@@ -158,7 +158,8 @@ namespace JaldeMex.SCADASystem
                 return new Field(this.FieldDefinitionRef, value);
             }
 
-            var properties = this.Properties.ToArray();
+            var properties = this.fieldDefinition.FieldPropertyDefinitions
+                .Select(d => (IFieldProperty)this.properties[d.PropertyName].Clone()).ToArray();
             return new Field(this.fieldDefinition, value, properties);
         }
     }

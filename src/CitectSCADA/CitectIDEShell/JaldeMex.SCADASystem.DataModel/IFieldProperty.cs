@@ -1,9 +1,11 @@
+using System;
+
 namespace JaldeMex.SCADASystem
 {
 	/// <summary>
-	///     Extra property of an <c>IField</c>.
+	///     Extra property of an <c>IField</c>; each field holds its own copy.
 	/// </summary>
-	public interface IFieldProperty
+	public interface IFieldProperty : ICloneable
 	{
 	}
 }
