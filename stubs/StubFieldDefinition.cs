@@ -16,7 +16,6 @@ namespace JaldeMex.SCADASystem.Stubs
 			RepositoryLinkPath = new string[0];
 			RepositoryLinkField = string.Empty;
 			RepositoryLinkFilter = string.Empty;
-			DependentRepositoryFields = new string[0];
 			FieldPropertyDefinitions = new IFieldPropertyDefinition[0];
 		}
 
@@ -37,8 +36,6 @@ namespace JaldeMex.SCADASystem.Stubs
 		public string RepositoryLinkField { get; set; }
 
 		public string RepositoryLinkFilter { get; set; }
-
-		public IReadOnlyCollection<string> DependentRepositoryFields { get; set; }
 
 		public IReadOnlyList<IFieldPropertyDefinition> FieldPropertyDefinitions { get; set; }
 

@@ -80,17 +80,14 @@ namespace JaldeMex.SCADASystem
         private string FormatRecord(EntityTransaction record)
         {
             var entityDefinition = this.entityDefinitions.First(def => def.EntityDefinitionRef == record.EntityDefinitionRef);
-            var dependentRepositories = entityDefinition.FieldDefinitions.FirstOrDefault(def => def.DependentRepositoryFields.Any());
 
-            var result = record.Type + "\t"
+            return record.Type + "\t"
                          + (record.Error.ErrorCode == ErrorCode.NoError ? "+" : "-") + "\t"
                          + record.Error.ErrorCode + "\t"
                          + record.ProjectName + "\t"
                          + entityDefinition.Title + "\t"
                          + record.PrimaryKey + "\t"
                          + this.FormatFields(record, entityDefinition);
-
-            return result;
         }
 
         private string FormatFields(EntityTransaction record, IEntityDefinition entityDefinition)

@@ -23,8 +23,6 @@ namespace JaldeMex.SCADASystem
 
 		string RepositoryLinkFilter { get; }
 
-		IReadOnlyCollection<string> DependentRepositoryFields { get; }
-
 		IReadOnlyList<IFieldPropertyDefinition> FieldPropertyDefinitions { get; }
 
 		#endregion
