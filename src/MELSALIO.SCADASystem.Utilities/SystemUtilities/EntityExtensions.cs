@@ -16,7 +16,7 @@ namespace JaldeMex.SCADASystem
         /// <returns>The project name for the entity.</returns>
         public static string GetProjectName(this IEntity entity)
         {
-            return entity["PROJECTNAME"].Value.ToString();
+            return entity[ScadaSystemConstants.ProjectColumnName].Value.ToString();
         }
     }
 }
