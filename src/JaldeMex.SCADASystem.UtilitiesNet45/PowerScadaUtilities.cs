@@ -1,5 +1,4 @@
 using JaldeMex.CitectIDE.Services;
-using System;
 using System.IO;
 using System.Security.Principal;
 
@@ -124,7 +123,7 @@ namespace JaldeMex.SCADASystem
 
 		#region Private Methods
 		private static void GetCurrentLoggedOnUser() {
-			CurrentLoggedOnUser = Convert.ToString(WindowsIdentity.GetCurrent().Name);
+			CurrentLoggedOnUser = WindowsIdentity.GetCurrent().Name;
 		}
 		#endregion
 	}
