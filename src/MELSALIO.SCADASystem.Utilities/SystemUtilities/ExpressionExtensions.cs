@@ -251,7 +251,7 @@ namespace JaldeMex.SCADASystem
 
                         if (sortBy != null)
                         {
-                            columnAscendingCallback.Invoke(GetBoundProperty(sd.ColumnLambda), sd.Ascending);
+                            columnAscendingCallback.Invoke(sortBy, sd.Ascending);
                         }
                     });
             }
