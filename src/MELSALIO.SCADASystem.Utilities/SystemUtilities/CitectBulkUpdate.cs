@@ -2,8 +2,6 @@ namespace JaldeMex.SCADASystem
 {
     using System.Collections.Generic;
 
-    using JaldeMex.SCADASystem;
-
     public class CitectBulkUpdate : IBulkUpdate
     {
         public ICollection<IEntity> Updates { get; set; }

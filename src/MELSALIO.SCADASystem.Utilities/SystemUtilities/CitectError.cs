@@ -1,5 +1,3 @@
-using JaldeMex.SCADASystem;
-
 using System.Collections.Generic;
 
 namespace JaldeMex.SCADASystem

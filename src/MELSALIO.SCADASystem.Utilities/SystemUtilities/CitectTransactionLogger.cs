@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 
-using JaldeMex.SCADASystem;
-
 namespace JaldeMex.SCADASystem
 {
     /// <summary>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 
-using JaldeMex.SCADASystem;
-
 namespace JaldeMex.SCADASystem
 {
     /// <summary>

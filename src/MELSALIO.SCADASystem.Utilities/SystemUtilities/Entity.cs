@@ -6,8 +6,6 @@ namespace JaldeMex.SCADASystem
     using System.Linq;
     using System.Collections.Generic;
 
-    using JaldeMex.SCADASystem;
-
     /// <summary>
     /// Entity under any system (CitectSCADA, Elvis, Database etc) that can have field values.
     /// </summary>

@@ -4,8 +4,6 @@ namespace JaldeMex.SCADASystem
     using System.Collections.Generic;
     using System.Linq;
 
-    using JaldeMex.SCADASystem;
-
     public class EntityDefinitionCache : IEntityDefinitionFactory
     {
         private readonly Dictionary<string, IEntityDefinition> cache;

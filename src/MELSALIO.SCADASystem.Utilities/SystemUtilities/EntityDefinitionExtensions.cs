@@ -3,8 +3,6 @@ namespace JaldeMex.SCADASystem
     using System;
     using System.Linq;
 
-    using JaldeMex.SCADASystem;
-
     public static class EntityDefinitionExtensions
     {
         public static int CalculateFieldArraySize(this IEntityDefinition entityDefinition)

@@ -2,8 +2,6 @@ namespace JaldeMex.SCADASystem
 {
     using System.Dynamic;
 
-    using JaldeMex.SCADASystem;
-
     /// <summary>
     /// Holds extensions for <see cref="IEntity"/>.
     /// </summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-using JaldeMex.SCADASystem;
-
 namespace JaldeMex.SCADASystem
 {
     /// <summary>

@@ -2,8 +2,6 @@ namespace JaldeMex.SCADASystem
 {
     using System;
 
-    using JaldeMex.SCADASystem;
-
     /// <summary>
     /// Holds extensions for <see cref="IError"/>.
     /// </summary>

@@ -3,8 +3,6 @@ namespace JaldeMex.SCADASystem
     using System;
     using System.Runtime.Caching;
 
-    using JaldeMex.SCADASystem;
-
     public sealed class ExpirableCache<TValue> : ICache<TValue>, IDisposable
         where TValue : class
     {

@@ -7,8 +7,6 @@ namespace JaldeMex.SCADASystem
     using System.Linq.Expressions;
     using System.Reflection;
 
-    using JaldeMex.SCADASystem;
-
     public static class ExpressionExtensions
     {
         internal class InnermostCountFinder : ExpressionVisitor

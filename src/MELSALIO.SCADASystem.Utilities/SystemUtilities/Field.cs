@@ -1,11 +1,8 @@
 namespace JaldeMex.SCADASystem
 {
     using System;
-    using System.CodeDom;
     using System.Collections.Generic;
     using System.Linq;
-
-    using JaldeMex.SCADASystem;
 
     /// <summary>
     /// Field under any system (CitectSCADA, Elvis etc) that is part of a <see cref="IEntity" />.
